@@ -1,0 +1,8 @@
+namespace BundleFramework.IAP
+{
+    public class IAPItem
+    {
+        public Enums.InAppPurchasesID id;
+        public string itemCode;
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace BundleFramework.IAP
+{
+    public class PurchaseSuccessfulEventArgs : EventArgs
+    {
+        public string StoreItemID;
+    }
+}
