@@ -11,10 +11,11 @@ using UnityEngine;
 public static class Program
 {
     public const float FrameTime = 0.1f;
+    public static readonly string GameData = Path.Combine(AppContext.BaseDirectory, "Resources", "gde_data.json");
 
     public static void Main(string[] args)
     {
-        string data = Path.Combine(AppContext.BaseDirectory, "Resources", "gde_data.json");
+        string data = GameData;
         string banner = nameof(Prime31AdmobBannerImpl);
         List<string> items = new List<string>();
         for (int i = 0; i < args.Length; i++) {

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using BundleFramework.IAP;
 using GameDataEditor;
 using UnityEngine;
@@ -16,7 +14,7 @@ static class Scene
     public static IIAPHandler Start()
     {
         if (store == null) {
-            GDEDataManager.Init(Path.Combine(AppContext.BaseDirectory, "Resources", "gde_data.json"));
+            GDEDataManager.Init(Program.GameData);
             store = Program.BuildStore();
             FrameLoop.Step(Program.FrameTime);
         }
