@@ -39,10 +39,15 @@ public static class Program
         IIAPHandler handler = store.GetComponent<IAPHandlerMB>().Handler;
         foreach (string item in items) {
             Console.WriteLine(item + " price: " + handler.GetLocalizedPriceString(item));
-            if (Enum.IsDefined(typeof(Enums.InAppPurchasesID), item)) {
-                Console.WriteLine(item + " itemCode: " + handler.GetStoreItemData(item).itemCode);
-                Press(Enums.InAppPurchasesIDEnumFromString(item));
+            Enums.InAppPurchasesID id;
+            try {
+                id = Enums.InAppPurchasesIDEnumFromString(item);
             }
+            catch (ArgumentException) {
+                continue;
+            }
+            Console.WriteLine(item + " itemCode: " + handler.GetStoreItemData(item).itemCode);
+            Press(id);
         }
         Console.WriteLine("Restoring purchases on " + Application.platform);
         handler.RestorePurchases();
