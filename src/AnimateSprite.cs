@@ -29,6 +29,8 @@ public class AnimateSprite : MonoBehaviour
     private void OnEnable()
     {
         // Runs on every enable; currentFrame is kept, so playback resumes where it stopped.
+        // A loop still waiting from before a quick disable is stopped, so only one advances frames.
+        StopAllCoroutines();
         StartCoroutine(DoAnimateSprite());
     }
 

@@ -23,6 +23,12 @@ public class SpriteTests
         Assert.Equal("sprite 2", renderer.sprite.name);
         animation.enabled = true;
         Assert.Equal("sprite 3", renderer.sprite.name);
+
+        animation.enabled = false;
+        animation.enabled = true;
+        FrameLoop.Step(Program.FrameTime);
+        FrameLoop.Step(Program.FrameTime);
+        Assert.Equal("sprite 1", renderer.sprite.name);
         sprite.SetActive(false);
     }
 

@@ -101,6 +101,11 @@ namespace UnityEngine
             }
         }
 
+        public void StopAllCoroutines()
+        {
+            coroutines.Clear();
+        }
+
         internal void Wake()
         {
             if (!awoken) {
