@@ -55,7 +55,7 @@ namespace UnityEngine
                 if (value)
                     behaviour.Wake();
                 else
-                    behaviour.coroutines.Clear();
+                    behaviour.StopAllCoroutines();
             }
         }
     }
