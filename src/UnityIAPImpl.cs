@@ -15,8 +15,7 @@ public class UnityIAPImpl : IAPHandlerMB, IIAPHandler, IStoreListener
 
     IAPItem IIAPHandler.GetStoreItemData(string id) {
         Enums.InAppPurchasesID purchaseId = Enums.InAppPurchasesIDEnumFromString(id);
-        IAPItem item = BundleData.BundleIAP.GetItem(purchaseId);
-        return item;
+        return BundleData.BundleIAP.GetItem(purchaseId);
     }
 
     void IStoreListener.OnInitialized(IStoreController controller, IExtensionProvider extensions) {
